@@ -23,6 +23,7 @@ public class Gui : MonoBehaviour {
     public AppHelp help;
     public PatSearch patSearch;
     public Settings settings;
+    public VALVIVEXAd valvivexAd;
 
     public GUIStyle datenschutzStyle; // style of privacy text
 
@@ -36,6 +37,8 @@ public class Gui : MonoBehaviour {
     /// scene.
     /// </summary>
     static string activeGallery = null; // name of active image gallery
+
+    static bool bUnibillRegistered = false; // billing handlers are registered once per app run
 
     private void Start() {
 
@@ -72,6 +75,18 @@ public class Gui : MonoBehaviour {
         this.help = this.gameObject.AddComponent<AppHelp>();
         this.patSearch = this.gameObject.AddComponent<PatSearch>();
         this.settings = this.gameObject.AddComponent<Settings>();
+        this.valvivexAd = this.gameObject.AddComponent<VALVIVEXAd>();
+
+        // register the billing handlers
+        if (!bUnibillRegistered) {
+            Unibiller.onInitialised += UnibillHandler.onInitialised;
+            Unibiller.onPurchased += UnibillHandler.onPurchased;
+            Unibiller.onCancelled += UnibillHandler.onCancelled;
+            Unibiller.onFailed += UnibillHandler.onFailed;
+            Unibiller.onTransactionsRestored += UnibillHandler.onTransactionsRestored;
+            Unibiller.Initialise();
+            bUnibillRegistered = true;
+        }
 
         // initial app features
         if (Global.bGermanVersion) {
@@ -244,6 +259,12 @@ public class Gui : MonoBehaviour {
                 
                 // show patient search screen
                     this.patSearch.Show(this);
+            }
+
+            // ad window above the current screen, until one of its buttons closes it
+            if (Global.bShowVALVIVEXAd)
+            {
+                this.valvivexAd.Show();
             }
 
 			// When an exception is thrown, EndGUI is skipped.

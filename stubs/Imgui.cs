@@ -105,7 +105,7 @@ namespace UnityEngine
 		public static void Label(Rect r, GUIContent c) { Player.Draw("Label", c.text, c.image); }
 		public static void Box(Rect r, string text) { Player.Draw("Box", text, null); }
 		public static void Box(Rect r, string text, GUIStyle style) { Player.Draw("Box", text, null); }
-		public static void DrawTexture(Rect r, Texture t, ScaleMode mode, bool alphaBlend, float aspect) { Player.Draw("Image", null, t); }
+		public static void DrawTexture(Rect r, Texture t, ScaleMode mode, bool alphaBlend, float aspect) { Player.Draw("Image", r.width + "x" + r.height + " at " + r.x + "," + r.y, t); }
 
 		public static bool Button(Rect r, string text) { return Player.Pressed("Button", text, null); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Player.Pressed("Button", text, null); }

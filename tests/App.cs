@@ -13,13 +13,15 @@ public static class App
 {
 	static bool registered;
 
-	public static void Start(string scene, string language = "en")
+	// A restart keeps the preferences of the run before.
+	public static void Start(string scene, string language = "en", bool restart = false)
 	{
 		if (!registered)
 			Scenes.Register();
 		registered = true;
 		CultureInfo.CurrentUICulture = new CultureInfo(language);
-		Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+		if (!restart)
+			Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
 		Global.toolbarInt = 0;
 		Global.b3dMode = Global.bIn3DScene = Global.bDentureReady = Global.bBackTo2D = false;
 		Global.bShowPopupMsg = false;

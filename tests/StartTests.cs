@@ -6,10 +6,29 @@ using Xunit;
 public class StartTests
 {
 	[Fact]
+	public void ScreensAboveTheDevelopmentSizeAreScaledDown()
+	{
+		foreach (int[] size in new[] { new[] { 1024, 768, 1024, 768 }, new[] { 2560, 1600, 2048, 1280 }, new[] { 1600, 2560, 1280, 2048 }, new[] { 2560, 1400, 2560, 1400 } })
+		{
+			Screen.width = size[0];
+			Screen.height = size[1];
+			Global.InitScreenSize();
+			Assert.Equal(new float[] { size[2], size[3] }, new[] { Global.fWidth, Global.fHeight });
+		}
+		Screen.width = 1024;
+		Screen.height = 768;
+		Global.InitScreenSize();
+	}
+
+	[Fact]
 	public void FirstStartDownloadsTheExpansionThenSecondStartGoesStraightToTheGallery()
 	{
 		string obb = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
 		Environment.SetEnvironmentVariable("OBB_PATH", obb);
+		App.Start(Global.LvlDownloadAssets);
+		App.Do("key Escape");
+		Assert.True(Player.quit);
+
 		App.Start(Global.LvlDownloadAssets);
 		Assert.True(App.Shows("Start download"));
 		App.Do("click Start download");

@@ -58,42 +58,36 @@ public class ESConnect : MonoBehaviour
 
 	public void GetCGMUID(string lifeId)
 	{
-		if (bAlreadyCallingEService)
-			return;
-		bAlreadyCallingEService = true;
-		StartCoroutine(GetCGMUIDCall(lifeId));
+		Call(GetCGMUIDCall(lifeId));
 	}
 
 	public void StartSession(string lifeId)
 	{
-		if (bAlreadyCallingEService)
-			return;
-		bAlreadyCallingEService = true;
-		StartCoroutine(StartSessionCall(lifeId));
+		Call(StartSessionCall(lifeId));
 	}
 
 	public void DoLogin(string name, string pw)
 	{
-		if (bAlreadyCallingEService)
-			return;
-		bAlreadyCallingEService = true;
-		StartCoroutine(DoLoginCall(name, pw));
+		Call(DoLoginCall(name, pw));
 	}
 
 	public void SearchPat(string text)
 	{
-		if (bAlreadyCallingEService)
-			return;
-		bAlreadyCallingEService = true;
-		StartCoroutine(SearchPatCall(text));
+		Call(SearchPatCall(text));
 	}
 
 	public void GetPatBefundData(int id)
 	{
+		Call(GetPatBefundDataCall(id));
+	}
+
+	// one call at a time: nothing starts while another is in flight
+	private void Call(IEnumerator call)
+	{
 		if (bAlreadyCallingEService)
 			return;
 		bAlreadyCallingEService = true;
-		StartCoroutine(GetPatBefundDataCall(id));
+		StartCoroutine(call);
 	}
 
 	// practice uid by LIFE ID

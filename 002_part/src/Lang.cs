@@ -37,24 +37,16 @@ public class Lang : MonoBehaviour
 		languageMessageDE = de[4];
 	}
 
-	// read one language file; a missing file gives empty lists
+	// read one language file
 	private static Hashtable[] Load(string path)
 	{
 		Hashtable[] lists = new Hashtable[sections.Length];
-		for (int i = 0; i < sections.Length; i++)
-			lists[i] = new Hashtable();
-
 		TextAsset asset = Resources.Load(path, typeof(TextAsset)) as TextAsset;
-		if (asset == null)
-		{
-			Debug.Log("language file missing: " + path);
-			return lists;
-		}
-
 		XmlDocument doc = new XmlDocument();
-		doc.LoadXml(asset.text.TrimStart('\uFEFF')); // a byte order mark would stop the parser
+		doc.LoadXml(asset.text);
 		for (int i = 0; i < sections.Length; i++)
 		{
+			lists[i] = new Hashtable();
 			foreach (XmlElement s in doc.DocumentElement.SelectNodes(sections[i] + "/s"))
 				lists[i][s.GetAttribute("key")] = s.InnerText;
 		}

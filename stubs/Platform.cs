@@ -9,7 +9,7 @@ using System.Net.Http;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 	public enum KeyCode { None, Escape }
 	public enum RuntimePlatform { Android, IPhonePlayer }
 	public enum SystemLanguage { English, German, Unknown }

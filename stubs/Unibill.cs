@@ -8,7 +8,7 @@ public class PurchasableItem
 	public string Id;
 }
 
-public enum UnibillState { SUCCESS, CRITICAL_ERROR }
+public enum UnibillState { SUCCESS }
 
 public static class Unibiller
 {

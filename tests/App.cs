@@ -48,6 +48,12 @@ public static class App
 		return Player.screen.Any(c => c.text == text || c.image == text || (c.text ?? string.Empty).StartsWith(text));
 	}
 
+	// the 3D renderer stand-in of the compudent scene
+	public static Interface Renderer()
+	{
+		return (Interface)UnityEngine.Object.FindObjectOfType(typeof(Interface));
+	}
+
 	public static bool Logged(string text)
 	{
 		return Player.log.Any(l => l.Contains(text));

@@ -4,11 +4,6 @@ using Xunit;
 
 public class DentureTests
 {
-	static Interface Renderer()
-	{
-		return (Interface)UnityEngine.Object.FindObjectOfType(typeof(Interface));
-	}
-
 	static void OpenGallery(string name)
 	{
 		if (!App.Shows(name))
@@ -24,7 +19,7 @@ public class DentureTests
 		Assert.True(App.Shows("Partial denture"));
 		Assert.False(App.Shows("3d"));
 		App.Do("click btn_forward", "click 3d");
-		Interface r = Renderer();
+		Interface r = App.Renderer();
 		Assert.Equal(Global.LvlHead, Player.scene);
 		Assert.Equal("6|0||11-18:Prothese;21-28:Prothese", r.befund[0]);
 		Assert.Equal(0, r.shownBefund);
@@ -71,7 +66,7 @@ public class DentureTests
 		OpenGallery("Crowns and bridges");
 		App.Do("click 3d");
 		Assert.Equal(Global.LvlHead, Player.scene);
-		Assert.Same(r, Renderer());
+		Assert.Same(r, App.Renderer());
 		Assert.Equal("6|0||11:Krone;21:Krone", r.befund[0]);
 		Assert.True(r.visible);
 		App.Do("key Escape");
@@ -89,7 +84,7 @@ public class DentureTests
 		App.Do("wait 5");
 		Assert.True(doomed == null);
 		Assert.False(kept == null);
-		Assert.NotNull(Renderer());
+		Assert.NotNull(App.Renderer());
 	}
 
 	[Fact]

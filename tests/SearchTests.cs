@@ -37,11 +37,6 @@ public class SearchTests : IDisposable
 		return Player.screen.Where(c => c.image == "ic_forward" && c.text != "...").Select(c => c.text.Split('\n')[0]).ToArray();
 	}
 
-	static Interface Renderer()
-	{
-		return (Interface)UnityEngine.Object.FindObjectOfType(typeof(Interface));
-	}
-
 	string[] Findings(int number)
 	{
 		return server.practices[0].patients.Single(p => p.number == number).findings.ToArray();
@@ -60,7 +55,7 @@ public class SearchTests : IDisposable
 		Assert.False(App.Shows("..."));
 
 		App.Do("click Hoffmann, Dieter");
-		Interface ui = Renderer();
+		Interface ui = App.Renderer();
 		Assert.Equal(Global.LvlHead, Player.scene);
 		Assert.Equal(Findings(1004), ui.befund);
 		Assert.Equal(0, ui.shownBefund);
@@ -86,7 +81,7 @@ public class SearchTests : IDisposable
 		LogIn("zahn2024");
 		App.Do("type 1 1004", "click Start search");
 		Assert.Equal(Global.LvlHead, Player.scene);
-		Assert.Equal(Findings(1004), Renderer().befund);
+		Assert.Equal(Findings(1004), App.Renderer().befund);
 		Assert.True(App.Shows("Hoffmann, Dieter"));
 
 		App.Do("click Back", "type 1 9999", "click Start search");

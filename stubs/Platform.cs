@@ -133,6 +133,9 @@ namespace UnityEngine
 			}
 			return new TextAsset { name = Path.GetFileNameWithoutExtension(file), bytes = bytes };
 		}
+
+		// Nothing is cached by Load, so there is nothing to unload.
+		public static void UnloadUnusedAssets() { }
 	}
 
 	// http and file addresses, done at once.
@@ -170,6 +173,9 @@ namespace UnityEngine
 		{
 			return new WWW(url);
 		}
+
+		// A request holds no native resources here.
+		public void Dispose() { }
 	}
 
 	public static class Debug

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,35 @@ public class GalleryTests
 		Assert.True(App.Shows("Übersicht"));
 		Assert.True(App.Shows("Bitte wählen Sie ein Thema:"));
 		Assert.Equal("Dental Consult", Global.sAppName);
+
+		// off Android the system language counts, not the Android locale
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		try
+		{
+			App.Start(Global.LvlGallery, "de");
+			Assert.True(App.Shows("Please choose a topic:"));
+		}
+		finally
+		{
+			Application.platform = RuntimePlatform.Android;
+		}
+	}
+
+	[Fact]
+	public void VersionWithoutSettingsTabShowsTheSearchTab()
+	{
+		App.Start(Global.LvlGallery);
+		PlayerPrefs.SetString("showZ1Connect", "1");
+		Global.bGermanVersion = false;
+		try
+		{
+			App.Start(Global.LvlGallery, restart: true);
+			Assert.Equal(new[] { "Home", "Index", "Search", "Info", "Help" }, Player.screen.Where(c => c.kind == "Toolbar").Select(c => c.text));
+		}
+		finally
+		{
+			Global.bGermanVersion = true;
+		}
 	}
 
 	[Fact]
@@ -77,8 +107,12 @@ public class GalleryTests
 	public void GalleryViewPagesTogglesDescriptionZoomsAndGoesBack()
 	{
 		OpenDentures();
+		FieldInfo texture = typeof(Gallery).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance);
+		Gallery gallery = GameObject.Find("Main Camera").GetComponent<Gallery>();
+		Texture2D first = (Texture2D)texture.GetValue(gallery);
 		App.Do("click btn_forward");
 		Assert.True(App.Shows("Full denture - "));
+		Assert.True(first == null);
 		Assert.False(App.Shows("btn_forward"));
 		App.Do("click btn_back");
 		Assert.True(App.Shows("Partial denture - "));

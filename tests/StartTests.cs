@@ -38,5 +38,13 @@ public class StartTests
 		App.Start(Global.LvlDownloadAssets);
 		Assert.False(App.Shows("Start download"));
 		Assert.Equal(Global.LvlGallery, Player.scene);
+
+		// an expansion file that fails to load: the error shows and the download is offered again
+		using (FileStream file = File.Create(Path.Combine(obb, "main.obb")))
+			file.SetLength(3L << 30);
+		App.Start(Global.LvlDownloadAssets);
+		Assert.True(App.Shows("The additional image data could not be loaded."));
+		App.Do("click Start download");
+		Assert.Equal(Global.LvlGallery, Player.scene);
 	}
 }

@@ -35,7 +35,7 @@ public class DentalConsultDialog : MonoBehaviour {
 	}
 
 	protected void FadeMessage(){
-		if(msgAlpha != 0f){
+		if(msgAlpha > 0f){
 			msgAlpha -= Time.deltaTime / 15f;
 		}
 	}

@@ -42,7 +42,8 @@ public class DownloadObb : MonoBehaviour {
 				}
 			}
 			
-			if(mainPath == null) {
+			// After a failed load the download is offered again, with the error under the button.
+			if(mainPath == null || lastErrMsg != string.Empty) {
 				GUI.Label(new Rect(Global.fWidth / 2 - 200, Global.fHeight / 2 - 100, 400, 100), Global.GetLStr("infoDownload"));
 
 				if(GUI.Button(new Rect( Global.fWidth / 2 - 200, Global.fHeight / 2, 400, 100), Global.GetLStr("startDownload"))) {
@@ -73,14 +74,16 @@ public class DownloadObb : MonoBehaviour {
 			downloadStarted = true;
 			string uri = "file://" + mainPath;
 			// Version 0 for the cache; an error message is kept and shown under the download
-			// button while the main path is still null.
+			// button, and a new download may load the file again.
 			WWW www = WWW.LoadFromCacheOrDownload(uri, 0);
 			yield return www;
 			if(www.error != null) {
 				lastErrMsg = Global.GetLStr("errObbDownload") + "\n\nError: " + www.error;
+				downloadStarted = false;
 			} else {
 				Application.LoadLevel(Global.LvlGallery);
 			}
+			www.Dispose();
 		}
 	}
 }

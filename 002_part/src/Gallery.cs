@@ -93,6 +93,9 @@ public class Gallery : DentalConsultDialog {
             // The image is stored as a TextAsset so that LoadImage can decode its raw bytes; a
             // missing resource makes theTextAsset null and the next lines throw.
             TextAsset theTextAsset = (TextAsset)Resources.Load("Gallery/"+imageFile, typeof(TextAsset));
+            // The previous image's texture is released before the next one is made.
+            if (this.t != null)
+                Destroy(this.t);
             // LoadImage replaces the size given here with the decoded image's own size.
             this.t = new Texture2D(Gallery.imgWidth,Gallery.imgHeight);
             t.LoadImage(theTextAsset.bytes);

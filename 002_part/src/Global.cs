@@ -230,12 +230,11 @@ public static class Global
             
 			// set number of toolbar tabs
 			if (Global.bShowZ1ConnectButtons && Global.bGermanVersion) {
-				// The array size must equal the number of AddToolBarItem calls below. German with
-				// search has 6 tabs, German without has 5, otherwise 4; the non-German version
-				// with search enabled would overflow this array.
+				// The array size must equal the number of AddToolBarItem calls below: 4 tabs, one
+				// more for search and one more for the German version's settings.
 				Global.toolbarContent = new GUIContent[6];
 			}
-			else if (!Global.bShowZ1ConnectButtons && Global.bGermanVersion) {
+			else if (Global.bShowZ1ConnectButtons || Global.bGermanVersion) {
 				Global.toolbarContent = new GUIContent[5];
 			}
 			else {
@@ -265,9 +264,9 @@ public static class Global
 		}
 		catch (System.Exception ex)
 		{
-			// An exception only gets logged here, so toolbarContent can be left partly filled with
-			// null entries.
+			// A partly filled toolbar is dropped, so no tabs are drawn.
 			Debug.Log(ex.Message);
+			Global.toolbarContent = null;
 		}
 	}	
 
@@ -374,8 +373,10 @@ public static class Global
         string systemLanguage = Application.systemLanguage.ToString();
 
         // android: get application language setting (not immediately valid on ios, need to wait for a couple seconds)
-		var localeObj = new AndroidJavaClass("java/util/Locale").CallStatic<AndroidJavaObject>("getDefault");
-		systemLanguage = localeObj.Call<string>("getLanguage");
+        if (Application.platform == RuntimePlatform.Android) {
+		    var localeObj = new AndroidJavaClass("java/util/Locale").CallStatic<AndroidJavaObject>("getDefault");
+		    systemLanguage = localeObj.Call<string>("getLanguage");
+        }
         
         // "German" is the Unity SystemLanguage name; "de" is the Java locale code.
         if (systemLanguage == "German" || systemLanguage == "de")

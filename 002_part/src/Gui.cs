@@ -47,6 +47,7 @@ public class Gui : MonoBehaviour {
 
         // unload unneeded textures / meshes / etc. (needed after asset bundle download)
         GC.Collect();
+        Resources.UnloadUnusedAssets();
         
         GUISizer.width = width;
         GUISizer.height = height;
@@ -198,11 +199,10 @@ public class Gui : MonoBehaviour {
         // init header style for current orientation
         Global.InitStyles();
 
-        // This changes the skin that is currently active; the next line then replaces the whole
-        // skin.
-        GUI.skin.horizontalScrollbar = GUIStyle.none;
-        
         GUI.skin = this.skin;
+        
+        // the app's skin shows no horizontal scrollbar
+        GUI.skin.horizontalScrollbar = GUIStyle.none;
 
         try
         {

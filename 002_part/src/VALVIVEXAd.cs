@@ -69,8 +69,6 @@ public class VALVIVEXAd : DentalConsultDialog
 	
 	public void Show()
 	{
-		float windowTop = (Global.fHeight - windowHeight) / 2 + 10;
-	
 		// On screens narrower than 812 the banner keeps its 800:312 ratio; at width 412, adWidth
 		// is 400, adHeight 156 and windowHeight 216.
 		adWidth = Mathf.Min(defaultAdWidth, Global.fWidth - (2 * margin));
@@ -85,6 +83,8 @@ public class VALVIVEXAd : DentalConsultDialog
 			adHeight = defaultAdHeight;
 		}
 		
+		float windowTop = (Global.fHeight - windowHeight) / 2 + 10;
+	
 		// Max keeps the window's left edge on screen when the screen is narrower than the window.
 		windowRect = new Rect (System.Math.Max((Global.fWidth - windowWidth) / 2, 0),
 							   windowTop,

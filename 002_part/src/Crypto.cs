@@ -63,13 +63,13 @@ public class Crypto
         aKeyAggre.Init(keyClient.Private);
 
 
-        BigInteger bigSharedScrete = aKeyAggre.CalculateAgreement(pkGotFromServer);
+        BigInteger bigSharedSecret = aKeyAggre.CalculateAgreement(pkGotFromServer);
 
 
         //產生需要map成固定32 bytes 的 array 去算出 session key.
         Sha256Digest SHA256 = new Sha256Digest();
 
-        byte[] byMacKey = bigSharedScrete.ToByteArray();
+        byte[] byMacKey = bigSharedSecret.ToByteArray();
         byte[] byMacKey2 = new byte[basePointLenByte];
         if (byMacKey.Length > basePointLenByte)
         {
@@ -105,11 +105,11 @@ public class Crypto
         byte[] bytesRandom = new byte[16];
         sr.NextBytes(bytesRandom);
 
-        IBufferedCipher eax = CipherUtilities.GetCipher("AES/ECB/NOPADDING");
+        IBufferedCipher ecb = CipherUtilities.GetCipher("AES/ECB/NOPADDING");
 		
-		eax.Init(true, key);        
+		ecb.Init(true, key);        
 		
-		byte[] bytesCipher_One = eax.DoFinal(bytesRandom);
+		byte[] bytesCipher_One = ecb.DoFinal(bytesRandom);
 
 		ICipherParameters ivAndKey = new ParametersWithIV(key, bytesRandom);
 		IBlockCipherPadding padding = new Pkcs7Padding();
@@ -138,11 +138,11 @@ public class Crypto
 		var key = new KeyParameter(sessionKey);
 
 		//iv
-		IBufferedCipher eax = CipherUtilities.GetCipher("AES/ECB/NOPADDING");
+		IBufferedCipher ecb = CipherUtilities.GetCipher("AES/ECB/NOPADDING");
 		
-		eax.Init(false, key);        
+		ecb.Init(false, key);        
 		
-		byte[] bytesIV = eax.DoFinal(bytesEncrypted,4,16);
+		byte[] bytesIV = ecb.DoFinal(bytesEncrypted,4,16);
 		
 		//body
 		var ivAndKey = new ParametersWithIV(key, bytesIV);

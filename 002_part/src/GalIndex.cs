@@ -24,7 +24,7 @@ public class GalIndex : DentalConsultDialog
 
 		// gallery list: localized name -> gallery
 		SortedList<string, DictionaryEntry> galleries = new SortedList<string, DictionaryEntry>();
-		foreach (Hashtable category in ((Hashtable)Global.data.cat).Values)
+		foreach (Hashtable category in Global.data.cat.Values)
 		{
 			foreach (DictionaryEntry entry in (Hashtable)category["galleries"])
 			{

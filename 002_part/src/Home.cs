@@ -23,7 +23,7 @@ public class Home : DentalConsultDialog
 		if (keys == null)
 		{
 			keys = new ArrayList();
-			keys.AddRange(((Hashtable)Global.data.cat).Keys);
+			keys.AddRange(Global.data.cat.Keys);
 			keys.Sort();
 		}
 	}
@@ -32,7 +32,7 @@ public class Home : DentalConsultDialog
 	/// Index into keys of the expanded category, or -1 when all are collapsed. Static, so the open
 	/// category survives when the screen is left and re-entered.
 	/// </summary>
-	private static int collapsedCategory = -1;
+	private static int expandedCategory = -1;
 	private static string gal3DImgString = String.Empty;
 	private static Dictionary<string, string> dictGalStrings = new Dictionary<string, string>();
 
@@ -48,7 +48,7 @@ public class Home : DentalConsultDialog
 		{
 			gal3DImgString = " ";
 			var galleryImages = new List<Hashtable>();
-			foreach (DictionaryEntry entry in (Hashtable)Global.data.img)
+			foreach (DictionaryEntry entry in Global.data.img)
 			{
 				Hashtable image = (Hashtable)(entry.Value);
 				if ((string)(image["parent"]) == activeGallery)
@@ -145,10 +145,10 @@ public class Home : DentalConsultDialog
 		{
 			GUILayout.BeginVertical();
 			string resPath = "ic_plus";
-			if (collapsedCategory == count)
+			if (expandedCategory == count)
 				resPath = "ic_minus";
 			
-			GUIContent content = new GUIContent(Global.GetLCStr((string)((Hashtable)((Hashtable)Global.data.cat)[key])["name"]), Resources.Load("Controls/" + resPath) as Texture);
+			GUIContent content = new GUIContent(Global.GetLCStr((string)((Hashtable)Global.data.cat[key])["name"]), Resources.Load("Controls/" + resPath) as Texture);
 			
 			// Built lazily because GUI.skin can only be read while OnGUI is running.
 			if (buttonContentStyle == null)
@@ -164,23 +164,23 @@ public class Home : DentalConsultDialog
 			{
 				if (bTapped)
 				{
-					if (collapsedCategory == count)
-						collapsedCategory = -1;
+					if (expandedCategory == count)
+						expandedCategory = -1;
 					else
-						collapsedCategory = count;
+						expandedCategory = count;
 				}
 				bTapped = true;
 			}
 			
 			
 				// only show one cat. open at a time
-			if (collapsedCategory == count)
+			if (expandedCategory == count)
 			{
-				Hashtable temp = (Hashtable)((Hashtable)((Hashtable)Global.data.cat)[key])["galleries"];
+				Hashtable galleries = (Hashtable)((Hashtable)Global.data.cat[key])["galleries"];
 
 				// without this if-statement all images would be loaded immediately
 				// at startup - this can lead to crashing
-				ShowGalleries(temp);
+				ShowGalleries(galleries);
 			}
 			GUILayout.EndVertical();
 			count++;

@@ -107,7 +107,7 @@ public class GalleryTests
 	public void GalleryViewPagesTogglesDescriptionZoomsAndGoesBack()
 	{
 		OpenDentures();
-		FieldInfo texture = typeof(Gallery).GetField("t", BindingFlags.NonPublic | BindingFlags.Instance);
+		FieldInfo texture = typeof(Gallery).GetField("imageTexture", BindingFlags.NonPublic | BindingFlags.Instance);
 		Gallery gallery = GameObject.Find("Main Camera").GetComponent<Gallery>();
 		Texture2D first = (Texture2D)texture.GetValue(gallery);
 		App.Do("click btn_forward");

@@ -38,7 +38,7 @@ public class Gallery : DentalConsultDialog {
     private float fTitleHeight = 0f; // height in pixels of page title
     private string galleryName = string.Empty; // which gallery's images are active?
     private bool bShowWaitMsg = false; // show "Please wait..." message to user
-    private Texture2D t;
+    private Texture2D imageTexture;
     private string sOldImageFile = string.Empty; // filename of active image
 
     public static bool buildImageList = true; // is the img list rebuilt?
@@ -67,7 +67,7 @@ public class Gallery : DentalConsultDialog {
     }
  
     // comparison function: sort by image file name
-    private static Comparison<Hashtable> cb = delegate (Hashtable p1, Hashtable p2)
+    private static Comparison<Hashtable> compareByImageFile = delegate (Hashtable p1, Hashtable p2)
     {
         return ((string)p1["img"]).CompareTo((string)p2["img"]);
     };
@@ -80,7 +80,7 @@ public class Gallery : DentalConsultDialog {
         // Width-limited by default; when the screen is wider than a 4:3 image at the current
         // height, height limits instead. Example: a 2048x1536 screen gives 2.0 either way, a
         // 2048x1200 screen gives 1200/768 = 1.5625.
-        if ( Global.fWidth > ( (int)( (double)Global.fHeight*imgRatio ) ) )
+        if ( Global.fWidth > ( (int)( Global.fHeight*imgRatio ) ) )
         {
             fResizeFactor = Global.fHeight / imgHeight;
         }
@@ -88,17 +88,17 @@ public class Gallery : DentalConsultDialog {
         int iResizedHeight = (int)( fResizeFactor * imgHeight ); // resized height of original image
 
         // first call: load image from assets, save to Texture2D object
-        if ( this.t == null || this.sOldImageFile != imageFile ) { 
+        if ( this.imageTexture == null || this.sOldImageFile != imageFile ) { 
 
             // The image is stored as a TextAsset so that LoadImage can decode its raw bytes; a
             // missing resource makes theTextAsset null and the next lines throw.
             TextAsset theTextAsset = (TextAsset)Resources.Load("Gallery/"+imageFile, typeof(TextAsset));
             // The previous image's texture is released before the next one is made.
-            if (this.t != null)
-                Destroy(this.t);
+            if (this.imageTexture != null)
+                Destroy(this.imageTexture);
             // LoadImage replaces the size given here with the decoded image's own size.
-            this.t = new Texture2D(Gallery.imgWidth,Gallery.imgHeight);
-            t.LoadImage(theTextAsset.bytes);
+            this.imageTexture = new Texture2D(Gallery.imgWidth,Gallery.imgHeight);
+            imageTexture.LoadImage(theTextAsset.bytes);
             this.sOldImageFile = imageFile;
         }
 
@@ -231,7 +231,7 @@ public class Gallery : DentalConsultDialog {
             else if (screenRatio < imgRatio) { 
             
                 visibleWidth = (int)(Global.fWidth);
-                visibleHeight = (int)(((double)Global.fWidth / imgRatio));
+                visibleHeight = (int)(Global.fWidth / imgRatio);
                 // Letterbox: the image spans the full width and is centred vertically. Example:
                 // 1000x1000 gives a height of 750 and an offsetY of 125.
                 this.offsetY = ((int)(Global.fHeight) - visibleHeight) / 2;
@@ -240,14 +240,14 @@ public class Gallery : DentalConsultDialog {
             else if (screenRatio > imgRatio) { 
 
                 visibleHeight = (int)(Global.fHeight);
-                visibleWidth = (int)(imgRatio * (double)Global.fHeight);
+                visibleWidth = (int)(imgRatio * Global.fHeight);
                 // Pillarbox: the image spans the full height and is centred horizontally. Example:
                 // 2000x768 gives a width of 1024 and an offsetX of 488.
                 this.offsetX = ((int)(Global.fWidth) - visibleWidth) / 2;
             }
 
             Rect rect = new Rect(this.offsetX, this.offsetY, visibleWidth, visibleHeight);
-            GUI.DrawTexture(rect, this.t, ScaleMode.StretchToFill, true, 1f);
+            GUI.DrawTexture(rect, this.imageTexture, ScaleMode.StretchToFill, true, 1f);
         }
         else { // draw zoomed image and limit pan
 
@@ -296,7 +296,7 @@ public class Gallery : DentalConsultDialog {
             y = ( (int)( texOffsetY * -1d / 2d ) ) + this.offsetY;
 
             Rect rect = new Rect(x, y, this.zoomedWidth, this.zoomedHeight);
-            GUI.DrawTexture(rect, this.t, ScaleMode.StretchToFill, true, 1f);
+            GUI.DrawTexture(rect, this.imageTexture, ScaleMode.StretchToFill, true, 1f);
         }
     }
 
@@ -310,7 +310,7 @@ public class Gallery : DentalConsultDialog {
         listImages = new List<Hashtable>();
 
         // add the images of the selected gallery to list
-        foreach ( DictionaryEntry entry in (Hashtable)Global.data.img ) {
+        foreach ( DictionaryEntry entry in Global.data.img ) {
 
             Hashtable place = (Hashtable)entry.Value;
 
@@ -321,7 +321,7 @@ public class Gallery : DentalConsultDialog {
         }
 
         // sort list by [img] value
-        listImages.Sort(cb);
+        listImages.Sort(compareByImageFile);
 
         // The list is rebuilt only when OpenGallery sets this flag again, not on every OnGUI call.
         Gallery.buildImageList = false;

@@ -6,7 +6,7 @@ public class DownloadObb : MonoBehaviour {
 
 	private string expPath;
 	private string logtxt;
-	private bool 	alreadyLogged = false;
+	private bool 	mainPathChecked = false;
 	private bool 	downloadStarted = false;
 	private string 	lastErrMsg = string.Empty;
 
@@ -35,8 +35,8 @@ public class DownloadObb : MonoBehaviour {
 
 			// Guarantees the loader coroutine is started at most once from here, even though OnGUI
 			// runs many times per frame.
-			if(!alreadyLogged) {
-				alreadyLogged = true;
+			if(!mainPathChecked) {
+				mainPathChecked = true;
 				if(mainPath != null) {
 					StartCoroutine(loadLevel());
 				}

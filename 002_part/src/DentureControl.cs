@@ -46,9 +46,7 @@ public class DentureControl : DentalConsultDialog {
 	}
 
 	private void Start() {
-		Screen.sleepTimeout = -1; // SleepTimeout.NeverSleep
-		defaultGUISkin.box.fontSize 	= iFontSize;
-		defaultGUISkin.button.fontSize 	= iFontSize;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		defaultGUISkin.box.fontSize 	= iFontSize;
 		defaultGUISkin.button.fontSize 	= iFontSize;
 

@@ -183,15 +183,15 @@ public static class Global
             // Screens no larger than the default in either dimension are used as they are. With
             // ||, only screens larger in both dimensions are scaled down.
             if ( Screen.width <= Global.defaultWidth || Screen.height <= Global.defaultHeight) { // display not bigger than iPad retina, e.g. iPhone 5s, Galaxy S4 etc.
-    			Global.fWidth = (float)Screen.width;
-    			Global.fHeight = (float)Screen.height;
+    			Global.fWidth = Screen.width;
+    			Global.fHeight = Screen.height;
 			}
 			else {// display resolution bigger than iPad retina, downscale GUI
 
                 Global.fWidth = Global.defaultWidth;
     			// The width is set to 2048 and the height keeps the screen ratio. Example:
     			// 2560x1600 becomes 2048x1280.
-    			Global.fHeight = Global.fWidth * (float)Screen.height / (float)Screen.width;
+    			Global.fHeight = Global.fWidth * Screen.height / Screen.width;
                 
     		}
         }
@@ -199,14 +199,14 @@ public static class Global
             // In portrait the default dimensions are swapped, so the long side (height) is
             // compared with 2048.
             if ( Screen.width <= Global.defaultHeight || Screen.height <= Global.defaultWidth ) { // display not bigger than iPad retina, e.g. iPhone 5s, Galaxy S4 etc.
-                Global.fHeight = (float)Screen.height;
-                Global.fWidth = (float)Screen.width;
+                Global.fHeight = Screen.height;
+                Global.fWidth = Screen.width;
             }
             else {// display resolution bigger than iPad retina, downscale GUI
 
                 Global.fHeight = Global.defaultWidth;
                 // Example: a 1600x2560 screen becomes 1280x2048.
-                Global.fWidth = Global.fHeight * (float)Screen.width / (float)Screen.height;
+                Global.fWidth = Global.fHeight * Screen.width / Screen.height;
             }
         }
     }
@@ -299,7 +299,7 @@ public static class Global
             // other combination draws nothing.
             if (Global.bIsiOS && pos == Global.tbPos.Bottom)
             {
-                Global.toolbarInt = GUI.Toolbar(new Rect(0f, Global.fHeight - Global.bottomSpace, Global.fWidth, (float)Global.bottomSpace), Global.toolbarInt, Global.toolbarContent);
+                Global.toolbarInt = GUI.Toolbar(new Rect(0f, Global.fHeight - Global.bottomSpace, Global.fWidth, Global.bottomSpace), Global.toolbarInt, Global.toolbarContent);
             }
             else if (!Global.bIsiOS && pos == tbPos.Top)
             {

@@ -154,8 +154,6 @@ public class Crypto
     	cipher.Init(false, ivAndKey);
         byte[] bytesPlain = cipher.DoFinal(bytesEncrypted,20,bytesEncrypted.Length-20);
         
-		var sRetVal = System.Text.Encoding.UTF8.GetString(bytesPlain);
-
-		return sRetVal;
+		return System.Text.Encoding.UTF8.GetString(bytesPlain);
 	}
 }
